@@ -60,10 +60,10 @@ namespace GaldaLin.Analytics {
 		private void InitializeAPI() {
 			switch(_prefferedAPI) {
 				case AGAnalyticsAPITypes.NONE:
-					API = new NONE.NONEAPIImpl();
+					API = new Implementation.NONE.NONEAPIImpl();
 					break;
 				case AGAnalyticsAPITypes.GameAnalytics:
-					API = new GameAnalytics.GameAnalyticsAPIImpl();
+					API = new Implementation.GameAnalytics.GameAnalyticsAPIImpl();
 					break;
 				// Leaves _api null, so the next access to API tries to initialize again.
 				default:

@@ -1,0 +1,6 @@
+namespace Independent
+{
+	public interface ITimer
+	{
+	}
+}

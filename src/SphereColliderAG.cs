@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The sphere that a swept-sphere hit reports.
+/// </summary>
+public class SphereColliderAG : MonoBehaviour {
+}
