@@ -29,12 +29,13 @@ public class EditorTextFileHandler
         
         bool _fileExists = File.Exists(_absoluteFilePath);
         if(!_fileExists)
-            File.Create(_absoluteFilePath);
+            File.Create(_absoluteFilePath).Dispose();
     }
 
 
     public void Write(string _text)
     {
+        File.WriteAllText(_absoluteFilePath, _text);
     }
     public string Read()
     {

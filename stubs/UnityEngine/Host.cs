@@ -43,8 +43,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>The src/ folder: the game's Assets.</summary>
-		public static readonly string dataPath = FindDataPath();
+		/// <summary>The src/ folder: the game's Assets. Settable here, so that a test can use another.</summary>
+		public static string dataPath = FindDataPath();
 		public static string lastOpenedURL;
 		public static event Action quitting;
 
