@@ -80,7 +80,6 @@ public class Tracker : MonoSingletonPersistent<Tracker> {
 					int trackID = 0;
 					TrackInfoBase trackInfo = _queue[0];
 					data.AddField(trackID.ToString(), trackInfo.Serialize());
-					_queue.RemoveAt(0);
 
 					if (data != null) {
 						json.AddField("levels", data);
@@ -92,9 +91,9 @@ public class Tracker : MonoSingletonPersistent<Tracker> {
 						yield return www;
 						Debug.Log("_trackerRequest: " + www.text);
 
-						// On success, every queued entry is dropped, not just the one sent.
+						// On success only the entry sent is dropped; a failed send keeps it queued.
 						if (www.error == null) {
-							_queue.Clear();
+							_queue.Remove(trackInfo);
 							Debug.Log("Tracker: Tracker data sent...");
 						} else {
 							Debug.Log("Tracker: Connection to server failed!");							
