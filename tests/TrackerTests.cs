@@ -46,10 +46,12 @@ public class TrackerTests : SceneTest
 		return free;
 	}
 
-	/// <summary>Runs frames, a few real milliseconds apart, until done or ten seconds have gone.</summary>
-	static void Until(Func<bool> done) {
-		for (var clock = Stopwatch.StartNew(); !done() && clock.Elapsed.TotalSeconds < 10; System.Threading.Thread.Sleep(5)) Engine.Step();
+	/// <summary>Runs frames, a few real milliseconds apart, until done or the seconds have gone.</summary>
+	static void Until(Func<bool> done, double seconds = 10) {
+		for (var clock = Stopwatch.StartNew(); !done() && clock.Elapsed.TotalSeconds < seconds; System.Threading.Thread.Sleep(5)) Engine.Step();
 	}
+
+	static void Pump() { Until(() => false, 0.5); }
 
 	JsonNode[] Payloads() {
 		return File.Exists(received) ? File.ReadAllLines(received).Select(l => JsonNode.Parse(l)).ToArray() : new JsonNode[0];
@@ -67,8 +69,10 @@ public class TrackerTests : SceneTest
 			tracker.updatePeriod = 1;
 			tracker.SetMaxLevel(7);
 			tracker.TrackEvent(new Level(3));
-			Wait(0.9f);
+			float start = Time.time;
+			Until(() => Time.time - start > 0.9f);
 			System.Threading.Thread.Sleep(300);
+			Engine.Step();
 			Assert.Empty(Payloads());
 
 			Until(() => Payloads().Length > 0);
@@ -97,12 +101,12 @@ public class TrackerTests : SceneTest
 			tracker.TrackEvent(new Level(1));
 			tracker.TrackEventWithNetwork(new Level(2));
 			Until(() => Payloads().Length > 0);
-			Wait(0.2f);
+			Pump();
 			tracker.SendData();
 			Until(() => Payloads().Length > 1);
-			Wait(0.2f);
+			Pump();
 			tracker.SendData();
-			Wait(0.2f);
+			Pump();
 			Assert.Equal(new[] { 1, 2 }, Levels());
 		}
 		finally {
@@ -114,14 +118,10 @@ public class TrackerTests : SceneTest
 	public void NoServerKeepsTheEntry() {
 		TcpListener server = StatsServer.Start(port, received);
 		Tracker tracker = Tracker.GetInstance();
-		Wait(0.2f);
-		System.Threading.Thread.Sleep(300);
-		Wait(0.2f);
+		Pump();
 		server.Stop();
 		tracker.TrackEventWithNetwork(new Level(5));
-		Wait(0.2f);
-		System.Threading.Thread.Sleep(300);
-		Wait(0.2f);
+		Pump();
 		Assert.Empty(Payloads());
 
 		server = StatsServer.Start(port, received);

@@ -25,9 +25,17 @@ public static class StatsServer
 		listener.Start();
 		new Thread(() => {
 			try {
-				while (true) Answer(listener.AcceptTcpClient(), file);
+				while (true) {
+					TcpClient client = listener.AcceptTcpClient();
+					try {
+						Answer(client, file);
+					}
+					catch (IOException) {
+					}
+				}
 			}
-			catch (SocketException) {
+			catch (Exception) {
+				// The listener was stopped.
 			}
 		}) { IsBackground = true }.Start();
 		return listener;
