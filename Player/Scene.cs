@@ -147,7 +147,7 @@ namespace Player
 			var lines = new List<string> { string.Format("-- {0:F2} s, camera size {1:F2}", Time.time, Camera.main.orthographicSize) };
 			foreach (GameObject g in Engine.objects.Where(g => g.activeInHierarchy)) {
 				Renderer r = g.GetComponent<Renderer>();
-				if (r != null && r.enabled && (g.transform.parent == null || g.transform.parent.GetComponent<NumberLabel>() == null))
+				if (r != null && (g.transform.parent == null || g.transform.parent.GetComponent<NumberLabel>() == null))
 					lines.Add(g.name + " " + g.transform.position + (g.transform.eulerAngles.z != 0 ? string.Format(" {0:F0} deg", g.transform.eulerAngles.z) : "") + (r.material.color != Color.white ? " red" : ""));
 				if (g.GetComponent<NumberLabel>() != null)
 					lines.Add(g.name + ": " + string.Concat(Enumerable.Range(0, g.transform.childCount).Select(i => g.transform.GetChild(i).name[0])));

@@ -25,7 +25,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material { get; set; } = new Material();
 		/// <summary>A sprite one unit wide, scaled by the transform.</summary>
 		public Bounds bounds { get { return new Bounds(transform.position, transform.localScale); } }

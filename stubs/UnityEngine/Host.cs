@@ -136,9 +136,9 @@ namespace UnityEngine
 			return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split(new[] { '=' }, 2)).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>();
 		}
 
-		public static int GetInt(string key, int defaultValue = 0) {
+		public static int GetInt(string key) {
 			string value;
-			return Read().TryGetValue(key, out value) ? int.Parse(value) : defaultValue;
+			return Read().TryGetValue(key, out value) ? int.Parse(value) : 0;
 		}
 
 		public static void SetInt(string key, int value) {

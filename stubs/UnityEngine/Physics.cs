@@ -10,8 +10,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
-		public Vector3 center;
 		internal virtual Vector3 half { get { return Vector3.zero; } }
 		internal virtual float round { get { return 0; } }
 	}
@@ -33,7 +31,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public bool useGravity = true;
 		public Vector3 velocity;
 	}
 
@@ -44,24 +41,23 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static readonly HashSet<Tuple<int, int>> _ignored = new HashSet<Tuple<int, int>>();
 		static HashSet<Tuple<Collider, Collider>> _touching = new HashSet<Tuple<Collider, Collider>>();
 
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) {
-			var pair = Tuple.Create(Math.Min(layer1, layer2), Math.Max(layer1, layer2));
-			if (ignore) _ignored.Add(pair); else _ignored.Remove(pair);
+		public static void IgnoreLayerCollision(int layer1, int layer2) {
+			_ignored.Add(Tuple.Create(Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
 		}
 
 		internal static void Reset() { _ignored.Clear(); _touching.Clear(); }
 
 		internal static void Step() {
 			foreach (Rigidbody body in Object.FindObjectsOfType(typeof(Rigidbody)))
-				if (!body.isKinematic && body.useGravity) {
+				if (!body.isKinematic) {
 					body.velocity = body.velocity + gravity * Time.deltaTime;
 					body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 				}
-			Collider[] all = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToArray();
+			Collider[] all = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().ToArray();
 			var now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++)
@@ -93,7 +89,7 @@ namespace UnityEngine
 		/// <summary>Each collider is a box with rounded edges: a sphere is all round, a box has none.</summary>
 		static bool Touch(Collider a, Collider b) {
 			if (_ignored.Contains(Tuple.Create(Math.Min(a.gameObject.layer, b.gameObject.layer), Math.Max(a.gameObject.layer, b.gameObject.layer)))) return false;
-			Vector3 d = a.transform.position + a.center - b.transform.position - b.center, h = a.half + b.half;
+			Vector3 d = a.transform.position - b.transform.position, h = a.half + b.half;
 			Vector3 gap = new Vector3(Math.Max(0, Math.Abs(d.x) - h.x), Math.Max(0, Math.Abs(d.y) - h.y), Math.Max(0, Math.Abs(d.z) - h.z));
 			return gap.magnitude <= a.round + b.round;
 		}
