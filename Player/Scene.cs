@@ -148,7 +148,8 @@ namespace Player
 			foreach (GameObject g in Engine.objects.Where(g => g.activeInHierarchy)) {
 				Renderer r = g.GetComponent<Renderer>();
 				if (r != null && (g.transform.parent == null || g.transform.parent.GetComponent<NumberLabel>() == null))
-					lines.Add(g.name + " " + g.transform.position + (g.transform.eulerAngles.z != 0 ? string.Format(" {0:F0} deg", g.transform.eulerAngles.z) : "") + (r.material.color != Color.white ? " red" : ""));
+					lines.Add(g.name + " " + g.transform.position + (g.transform.eulerAngles.z != 0 ? string.Format(" {0:F0} deg", g.transform.eulerAngles.z) : "") + (r.material.color != Color.white ? " red" : "")
+						+ (g.GetComponent<Animation>() != null && g.GetComponent<Animation>().isPlaying ? " animation playing" : ""));
 				if (g.GetComponent<NumberLabel>() != null)
 					lines.Add(g.name + ": " + string.Concat(Enumerable.Range(0, g.transform.childCount).Select(i => g.transform.GetChild(i).name[0])));
 			}
