@@ -46,9 +46,9 @@ public class TrackerTests : SceneTest
 		return free;
 	}
 
-	/// <summary>Runs frames, a few real milliseconds apart, until done or the seconds have gone.</summary>
+	/// <summary>Runs frames at real time, as a device would, until done or the seconds have gone.</summary>
 	static void Until(Func<bool> done, double seconds = 10) {
-		for (var clock = Stopwatch.StartNew(); !done() && clock.Elapsed.TotalSeconds < seconds; System.Threading.Thread.Sleep(5)) Engine.Step();
+		for (var clock = Stopwatch.StartNew(); !done() && clock.Elapsed.TotalSeconds < seconds; System.Threading.Thread.Sleep(20)) Engine.Step();
 	}
 
 	static void Pump() { Until(() => false, 0.5); }
