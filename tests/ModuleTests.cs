@@ -121,7 +121,8 @@ public class ModuleTests : SceneTest
 
 		last.position = new Vector3(1, 2, 0);
 		last.size = new Vector3(3, 1, 0);
-		Assert.Equal(new Vector3(4, 3, 0), last.bounds.max);
+		Assert.Equal(new Vector3(2.5f, 2.5f, 0), last.bounds.center);
+		Assert.Equal(last.size, last.bounds.size);
 		first.Translate(1, 0.5f);
 		Assert.Equal(3.95f, first.position.x, 3);
 
