@@ -29,8 +29,8 @@ public class Tracker : MonoSingletonPersistent<Tracker> {
 		
 		_deviceID = SystemInfo.deviceUniqueIdentifier;
 		
-		// This request starts at Awake. CheckConnection waits on it and treats any error as no
-		// connection.
+		// This request starts at Awake. CheckConnection waits on it, makes it again once it has
+		// failed, and treats any error as no connection.
 		_www = new WWW(_host);
 	}
 	
@@ -53,6 +53,8 @@ public class Tracker : MonoSingletonPersistent<Tracker> {
 	
 	IEnumerator CheckConnection() {
 		if (_queue.Count > 0) {
+			if (_www.isDone && _www.error != null)
+				_www = new WWW(_host);
 			yield return _www;
 			if (_www != null) {
 				if (_www.error != null) {
@@ -80,6 +82,7 @@ public class Tracker : MonoSingletonPersistent<Tracker> {
 					int trackID = 0;
 					TrackInfoBase trackInfo = _queue[0];
 					data.AddField(trackID.ToString(), trackInfo.Serialize());
+					_queue.RemoveAt(0);
 
 					if (data != null) {
 						json.AddField("levels", data);
@@ -91,11 +94,11 @@ public class Tracker : MonoSingletonPersistent<Tracker> {
 						yield return www;
 						Debug.Log("_trackerRequest: " + www.text);
 
-						// On success only the entry sent is dropped; a failed send keeps it queued.
+						// Only the entry sent leaves the queue; a failed send puts it back at the head.
 						if (www.error == null) {
-							_queue.Remove(trackInfo);
 							Debug.Log("Tracker: Tracker data sent...");
 						} else {
+							_queue.Insert(0, trackInfo);
 							Debug.Log("Tracker: Connection to server failed!");							
 						}
 					}
@@ -111,6 +114,7 @@ public class Tracker : MonoSingletonPersistent<Tracker> {
 	 
 	    System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
 	    byte[] hashBytes = md5.ComputeHash(bytes);
+	    md5.Dispose();
 	 
 	    string hashString = "";
 	    for (int i = 0; i < hashBytes.Length; i++)

@@ -108,6 +108,12 @@ public class TrackerTests : SceneTest
 			tracker.SendData();
 			Pump();
 			Assert.Equal(new[] { 1, 2 }, Levels());
+
+			tracker.TrackEventWithNetwork(new Level(3));
+			tracker.TrackEventWithNetwork(new Level(4));
+			Until(() => Payloads().Length > 3);
+			Pump();
+			Assert.Equal(new[] { 1, 2, 3, 4 }, Levels().OrderBy(l => l));
 		}
 		finally {
 			server.Stop();
@@ -129,6 +135,21 @@ public class TrackerTests : SceneTest
 			tracker.SendData();
 			Until(() => Payloads().Length > 0);
 			Assert.Equal(new[] { 5 }, Levels());
+		}
+		finally {
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void AConnectionThatComesLaterIsUsed() {
+		Tracker tracker = Tracker.GetInstance();
+		Pump();
+		TcpListener server = StatsServer.Start(port, received);
+		try {
+			tracker.TrackEventWithNetwork(new Level(6));
+			Until(() => Payloads().Length > 0);
+			Assert.Equal(new[] { 6 }, Levels());
 		}
 		finally {
 			server.Stop();
