@@ -119,7 +119,7 @@ public class ModuleTests : SceneTest
 		controller.AllAdsVisible = true;
 		Assert.True(last.Visible);
 
-		last.position = new Vector3(1, 2, 0);
+		Assert.Equal(new Vector3(1, 2, 0), last.position);
 		last.size = new Vector3(3, 1, 0);
 		Assert.Equal(new Vector3(2.5f, 2.5f, 0), last.bounds.center);
 		Assert.Equal(last.size, last.bounds.size);
@@ -135,6 +135,13 @@ public class ModuleTests : SceneTest
 		}
 		controller.RemoveAllAds();
 		Assert.Null(controller.GetLastAd());
+		controller.DisableAllAdsForever();
+		try {
+			new Ad(AdType.BANNER).Translate(1, 0.5f);
+			Assert.Equal(0, controller.GetLastAd().position.x);
+		} finally {
+			AdController._adSenseEnabled = true;
+		}
 
 		IntestitialAd.GetInstance().Show();
 		Assert.False(IntestitialAd.GetInstance().gameObject.activeSelf);

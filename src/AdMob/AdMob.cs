@@ -76,6 +76,7 @@ namespace AdMob {
 		private void Setup(AdType _bannerType, float _x, float _y) {
 						
 			type = _bannerType;
+			position = new Vector3(_x, _y);
 			
 			if ( AdController.adSenseEnabled ) {
 				Show();
@@ -258,6 +259,7 @@ namespace AdMob {
 		}
 		
 		public void DisableAllAdsForever() {
+			_adSenseEnabled = false;
 			RemoveAllAds();
 		}
 
