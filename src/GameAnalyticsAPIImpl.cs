@@ -151,6 +151,7 @@ public static class MD5Wrapper
            
     MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider ();
     Byte [] hashBytes = md5.ComputeHash ( bytes );
+    md5.Dispose ();
 
 
     string hashString = String.Empty;

@@ -66,9 +66,9 @@ public class RepeatResource : MonoBehaviour {
 					Transform sick = clone.transform.Find("Sickle");
 					Transform ham = clone.transform.Find("Hammer");
 					if(sick != null)
-						Destroy(sick.gameObject);
+						DestroyImmediate(sick.gameObject);
 					if(ham != null)
-						Destroy(ham.gameObject);
+						DestroyImmediate(ham.gameObject);
 				}
 			}
 		// The piece is removed once it is a full width past deleteAt.

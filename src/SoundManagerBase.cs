@@ -46,12 +46,14 @@ public class SoundManagerBase : MonoBehaviour {
         var path = Localization.GetInstance().GetValue(_soundID);
         if (path == null) {
             Debug.Log("Error, sound ID " + _soundID + " not found in localization!");
+            Destroy(soundGameObject);
             return null;
         }
 
         sound.clip = Resources.Load(path) as AudioClip;
         if (sound.clip == null) {
             Debug.Log("Error, invalid path to sound " + path);
+            Destroy(soundGameObject);
             return null;
         }
         
