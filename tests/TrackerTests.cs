@@ -144,11 +144,13 @@ public class TrackerTests : SceneTest
 	[Fact]
 	public void AConnectionThatComesLaterIsUsed() {
 		Tracker tracker = Tracker.GetInstance();
+		tracker.updatePeriod = 0.2f;
+		tracker.TrackEvent(new Level(6));
 		Pump();
 		TcpListener server = StatsServer.Start(port, received);
 		try {
-			tracker.TrackEventWithNetwork(new Level(6));
 			Until(() => Payloads().Length > 0);
+			Pump();
 			Assert.Equal(new[] { 6 }, Levels());
 		}
 		finally {
