@@ -6,7 +6,7 @@ public class PlayButton : Button {
 	protected override void OnClick()
 	{
 		// A fresh copy of the template bird replaces the crashed one, which was deactivated.
-		BirdScript bird = (BirdScript)((GameObject)Instantiate(
+		BirdScript bird = ((GameObject)Instantiate(
 			oldbird.gameObject)).GetComponent<BirdScript>();
 		bird.transform.position = new Vector3(-0.5f, 0, -2);
 		if(MonoSingletonPersistent<GameController>.GetInstance().ActiveBird != null)

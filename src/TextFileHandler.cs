@@ -23,12 +23,11 @@ public class EditorTextFileHandler
         this._fileName = _fileName;
         // PathInAssets is appended to dataPath as is, so it must start and end with '/', as in
         // ".../Assets" + "/Game/Resources/txt/".
-        var unityProjectResourcesNature = Application.dataPath + PathInAssets;
-        System.IO.Directory.CreateDirectory(unityProjectResourcesNature);
-        _absoluteFilePath = unityProjectResourcesNature + _fileName;
+        var resourcesDirectory = Application.dataPath + PathInAssets;
+        System.IO.Directory.CreateDirectory(resourcesDirectory);
+        _absoluteFilePath = resourcesDirectory + _fileName;
         
-        bool _fileExists = File.Exists(_absoluteFilePath);
-        if(!_fileExists)
+        if(!File.Exists(_absoluteFilePath))
             File.Create(_absoluteFilePath).Dispose();
     }
 
@@ -40,9 +39,7 @@ public class EditorTextFileHandler
     public string Read()
     {
         // Reads through Resources, the same path a player build uses.
-        var platformHander = new PlayerTextFileHandler(_fileName);
-        var text = platformHander.Read();
-        return text;
+        return new PlayerTextFileHandler(_fileName).Read();
     }
 }
 

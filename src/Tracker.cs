@@ -73,7 +73,7 @@ public class Tracker : MonoSingletonPersistent<Tracker> {
 					json.AddField("version", BuildHandler.AppVersion);
 					json.AddField("lang", Application.systemLanguage.ToString());
 					json.AddField("buildType", "webunity");
-					json.AddField("devicetype", SystemInfo.deviceModel.ToString());
+					json.AddField("devicetype", SystemInfo.deviceModel);
 					json.AddField("maxlevel", _maxLevel);
 					
 					JSONObject data = new JSONObject(JSONObject.Type.OBJECT);
