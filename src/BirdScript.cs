@@ -5,7 +5,7 @@ public class BirdScript : MonoBehaviour {
 	private float forceY; // starts as 0
 
 	public Transform fire;
-	private float ff = 3;
+	private float speedFactor = 3;
 
 	public GameObject explosion;
 	GameObject objectsToDrop;
@@ -21,9 +21,9 @@ public class BirdScript : MonoBehaviour {
 			if(MonoSingletonPersistent<GameController>.GetInstance().hasTappedTheScreen)
 			{
 				explosion.SetActive(false);
-				// Upward speed is capped at 0.75 per unit of ff, while falling speed grows until
-				// forceY stops at about -1.85.
-				transform.position = transform.position + new Vector3(0, Mathf.Clamp(forceY, -100, 0.75f) * Time.deltaTime * ff, 0);
+				// Upward speed is capped at 0.75 per unit of speedFactor, while falling speed grows
+				// until forceY stops at about -1.85.
+				transform.position = transform.position + new Vector3(0, Mathf.Clamp(forceY, -100, 0.75f) * Time.deltaTime * speedFactor, 0);
 				// never go up above 2.9!
 				transform.position = new Vector3(transform.position.x, Mathf.Clamp(transform.position.y, -5, 2.9f), transform.position.z);
 				
@@ -32,7 +32,7 @@ public class BirdScript : MonoBehaviour {
 				transform.eulerAngles = new Vector3(0, 0, Mathf.MoveTowardsAngle(transform.eulerAngles.z, targetAngle, Time.deltaTime * 400));
 				
 						if(forceY > -1.85f)
-							forceY -= ff * Time.deltaTime * 1.25f;
+							forceY -= speedFactor * Time.deltaTime * 1.25f;
 			}
 		// Do small fire above the engins of the rocket
 		    Vector3 newScale = fire.localScale;

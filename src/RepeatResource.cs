@@ -63,12 +63,12 @@ public class RepeatResource : MonoBehaviour {
 				// don't get duplicated.
 				for(int i = 0; i < 10; i++)
 				{
-					Transform sick = clone.transform.Find("Sickle");
-					Transform ham = clone.transform.Find("Hammer");
-					if(sick != null)
-						DestroyImmediate(sick.gameObject);
-					if(ham != null)
-						DestroyImmediate(ham.gameObject);
+					Transform sickle = clone.transform.Find("Sickle");
+					Transform hammer = clone.transform.Find("Hammer");
+					if(sickle != null)
+						DestroyImmediate(sickle.gameObject);
+					if(hammer != null)
+						DestroyImmediate(hammer.gameObject);
 				}
 			}
 		// The piece is removed once it is a full width past deleteAt.
